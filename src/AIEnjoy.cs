@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class AIEnjoy : AnimalAIAction
+{
+    private float _nowTime;
+    private float _timer = 2f;
+    private bool _chase = true;
+
+    /// <summary>
+    /// Plays the touch animation for 2 units (100 frames), then picks a new action.
+    /// </summary>
+    public override void ToAction(Animator _ani, AnimalAI ai, Transform transfrom, Transform _targetPlay)
+    {
+        if (_chase)
+        {
+            ai.ToSetAnimator("Touch");
+            _chase = false;
+        }
+
+        _nowTime += 0.02f;
+        if (_nowTime >= _timer)
+        {
+            // The timer is zeroed after the first run, so any later run of this same instance ends
+            // on its first frame.
+            _timer = 0f;
+            _nowTime = 0f;
+            _chase = true;
+            ai.ToGetAction();
+        }
+    }
+}

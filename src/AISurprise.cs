@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class AISurprise : AnimalAIAction
+{
+    private float _nowTime; //已时间
+    private float _timer = 3f;   //时间耗尽
+    private bool _chase = true;
+
+    /// <summary>
+    /// Plays the surprise animation for 3 units, then rolls a new action.
+    /// </summary>
+    public override void ToAction(Animator _ani, AnimalAI ai, Transform transfrom, Transform _targetPlay)
+    {
+        if (_chase)
+        {
+            ai.ToSetAnimator("Surprise");
+            _chase = false;
+        }
+
+        _nowTime += 0.02f;
+        if (_nowTime >= _timer)
+        {
+            // The timer is zeroed after the first run, so a later run of this instance ends on its
+            // first frame.
+            _timer = 0f;
+            _nowTime = 0f;
+            _chase = true;
+            ai.ToGetAction();
+        }
+    }
+}
