@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using AllEnum;
+using static AllEnum;
 
 public class CommodityButton : MonoBehaviour {
 

@@ -1,5 +1,5 @@
 using UnityEngine;
-using AllEnum;
+using static AllEnum;
 
 public class ComputerCardPanel : MonoBehaviour {
 	PetCard cat;

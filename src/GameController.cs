@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using AllEnum;
+using static AllEnum;
 using UnityEngine.UI;
 
 /// <summary>

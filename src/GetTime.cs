@@ -190,7 +190,7 @@ public class GetTime : MonoBehaviour
 	public void ToGetShouldRecess(int mounth,int day){
 
 		if (AllStatic.SStatutoryHoliday.ContainsKey (mounth)) {
-			List<int>days = AllStatic.SStatutoryHoliday [mounth];
+			List<int>days = new List<int> (AllStatic.SStatutoryHoliday [mounth]);
 
 			for (int i = 0; i < days.Count; i++) {
 				if (day == days [i]) {

@@ -1,0 +1,53 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Loads the example's scene afresh and drives it with the example's own commands.</summary>
+public static class Game
+{
+    public static StringWriter Log;
+    public const string Tutorial = "NewPlayerCanvas(Clone)/NewPlayerPanel/";
+    public const string Desk = "Canvas/Computer_Panel/";
+    public const string HintPanel = "UICanvas/OpenEvent/HintPanel";
+    public const string EventText = "UICanvas/OpenEvent/EventPanel/EventTextBG/EventText";
+
+    /// <summary>A fresh scene: no save unless keepSave, the holiday table empty as at launch.</summary>
+    public static void Start(bool keepSave = false, System.Action build = null)
+    {
+        Engine.Unload();
+        AllStatic.SStatutoryHoliday.Clear();
+        if (!keepSave) File.Delete(AllStatic.savePath);
+        Log = new StringWriter();
+        System.Console.SetOut(Log);
+        Engine.LoadScene(build ?? Scene.Build);
+    }
+
+    public static void Run(params string[] commands)
+    {
+        foreach (var c in commands) Commands.Run(c);
+    }
+
+    public static GameObject Find(string path) => Commands.Find(path);
+    public static bool Shown(string path) => Find(path) is GameObject go && go.activeInHierarchy;
+    public static string Text(string path) => Find(path).GetComponent<Text>().text;
+    public static int GoldNum => global::Gold._init._GoldNum;
+
+    /// <summary>A new game through the tutorial: job 1 student or 2 office, the cat adopted, the tutorial closed.</summary>
+    public static void WithCat(int job = 2)
+    {
+        Start();
+        Run("wait 2", "click " + Tutorial + "1/Next", "click " + Tutorial + "2/" + (job == 1 ? "honglingjin" : "lingdai"),
+            "click " + Tutorial + "2/Next", "click " + Tutorial + "3/Next", "click " + Tutorial + "4/Next", "click " + Tutorial + "5/Next",
+            "click " + Tutorial + "5/Computer_Panel/Pet_Panel/Pet_Mask/Cat", "click " + Tutorial + "5/Computer_Panel/Pet_Panel/Pet_Mask/PetPay/Yes",
+            "click " + Tutorial + "6/Next", "click " + Tutorial + "7/Next", "wait 0.1");
+    }
+
+    /// <summary>Opens the computer by a tap and one of its taskbar pages by a click.</summary>
+    public static void Open(string view)
+    {
+        Run("tap InstrumentS/Computer", "wait 0.1", "click " + Desk + "Computer_Desktop/Computer_Bottom/" + view);
+    }
+}
