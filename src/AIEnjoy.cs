@@ -20,9 +20,6 @@ public class AIEnjoy : AnimalAIAction
         _nowTime += 0.02f;
         if (_nowTime >= _timer)
         {
-            // The timer is zeroed after the first run, so any later run of this same instance ends
-            // on its first frame.
-            _timer = 0f;
             _nowTime = 0f;
             _chase = true;
             ai.ToGetAction();

@@ -20,9 +20,6 @@ public class AIRevolt : AnimalAIAction
         _nowTime += 0.02f;
         if (_nowTime >= _timer)
         {
-            // The timer is zeroed after the first run, so a later run of this instance ends on its
-            // first frame.
-            _timer = 0f;
             _nowTime = 0f;
             _chase = true;
             ai.ToGetAction();

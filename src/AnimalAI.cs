@@ -667,6 +667,9 @@ public class AnimalAI : MonoBehaviour
         AIFindWay findway = new AIFindWay(); //寻路
         AIPlay play = new AIPlay(); //玩耍
         AIEnjoy enjoy = new AIEnjoy(); //享受
+        AIRevolt revolt = new AIRevolt(); //反抗
+        AISurprise surprise = new AISurprise(); //吃惊
+        AIRun run = new AIRun(); //奔跑
 
         _actionDictionary.Add("吃饭", eat);
         _actionDictionary.Add("蹲着", idle);
@@ -676,6 +679,10 @@ public class AnimalAI : MonoBehaviour
 
         _actionDictionary.Add("寻路", findway);
         _actionDictionary.Add("玩耍", play);
+        _actionDictionary.Add("享受", enjoy);
+        _actionDictionary.Add("反抗", revolt);
+        _actionDictionary.Add("吃惊", surprise);
+        _actionDictionary.Add("奔跑", run);
     }
 
     /// <summary>

@@ -67,7 +67,7 @@ public class CameraAndRay :MonoBehaviour {
 	/// logged instead of breaking input.
 	/// </summary>
 	public void ToRuning (Transform a , Transform b, bool isStay) {
-		if (a == b) {
+		if (a != null && a == b) {
 			if (isStay) {
 				try {
 					a.GetComponent<ITouch>().ITouchStay ();

@@ -69,9 +69,9 @@ public class ComputerClean : MonoBehaviour {
 		}else {
 			if (_targetButton == GetCat ()) {
 				// A bath is refused while fewer than 313 time units have passed since
-				// _lastVaccinationTime, as returned by ToGetTimeDistance; the selection resets
+				// _lastCleanTime, as returned by ToGetTimeDistance; the selection resets
 				// without charging.
-				if (GameController._init.ToGetTimeDistance (GameController._init.ToGetPet (EPet.Cat)._lastVaccinationTime, GameController._init.ToNoNetGetTime(false)) <= 312) {
+				if (GameController._init.ToGetTimeDistance (GameController._init.ToGetPet (EPet.Cat)._lastCleanTime, GameController._init.ToNoNetGetTime(false)) <= 312) {
 					OpenEvent._init.ToOpenHint ("宠物洗澡太频繁也有损害！");
 					_targetButton.GetComponent<Image> ().color = new Color (69/255f, 209/255f, 1, 1);
 					_targetButton = null;
@@ -106,7 +106,7 @@ public class ComputerClean : MonoBehaviour {
 			_targetButton = GetDog ();
 		}else {
 			if (_targetButton == GetDog ()) {
-				if (GameController._init.ToGetTimeDistance (GameController._init.ToGetPet (EPet.Dog)._lastVaccinationTime, GameController._init.ToNoNetGetTime(false)) <= 312) {
+				if (GameController._init.ToGetTimeDistance (GameController._init.ToGetPet (EPet.Dog)._lastCleanTime, GameController._init.ToNoNetGetTime(false)) <= 312) {
 					OpenEvent._init.ToOpenHint ("宠物洗澡太频繁也有损害！");
 					_targetButton.GetComponent<Image> ().color = new Color (69/255f, 209/255f, 1, 1);
 					_targetButton = null;

@@ -407,12 +407,12 @@ public class GameController : MonoBehaviour
     }
 
     /// <summary>
-    /// Weekday 0 counts as a rest day. The holiday table is refilled if month 10 is missing, and
+    /// Weekdays 0 and 6 (Sunday, Saturday) count as rest days. The holiday table is refilled if month 10 is missing, and
     /// only then, because Add throws on duplicate keys.
     /// </summary>
     public bool ToGetShouldRecess(TimeStruct t)
     {
-        if (ToGetWeek() == 0 || ToGetWeek() == 7)
+        if (ToGetWeek() == 0 || ToGetWeek() == 6)
         {
             return true;
         }

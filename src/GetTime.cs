@@ -22,6 +22,7 @@ public class GetTime : MonoBehaviour
     void Start()
     {
         txt = GetComponent<Text>();
+        StartCoroutine(ToYesNetGetTime());
     }
     void Update()
     {

@@ -89,7 +89,7 @@ public class GoOut : MonoBehaviour {
             return;
         }
         if (!GameController._init.ToGetHaveInstrument(9)
-            && GameController._init.ToGetHaveInstrument(10)) {
+            && !GameController._init.ToGetHaveInstrument(10)) {
             OpenEvent._init.ToOpenHint("买条牵引绳再出门吧");
             DesThis();
             return;
@@ -149,7 +149,7 @@ public class GoOut : MonoBehaviour {
             return;
         }
         if (!GameController._init.ToGetHaveInstrument(9)
-            && GameController._init.ToGetHaveInstrument(10)) {
+            && !GameController._init.ToGetHaveInstrument(10)) {
             OpenEvent._init.ToOpenHint("没有牵引绳不能带宠物出去！");
             DesThis();
             return;

@@ -92,9 +92,8 @@ public class Hospital : MonoBehaviour
         {
             if (_targetButton == GetCat())
             {
-                // The gap is measured in hours (28*24 = 672), which is 28 days, even though the
-                // hint text says 30.
-                if (GameController._init.ToGetTimeDistance(GameController._init.ToGetPet(AllEnum.EPet.Cat)._lastVaccinationTime, GameController._init.ToNoNetGetTime(false)) <= 28f * 24f)
+                // The gap is measured in hours (30*24 = 720), which is 30 days, as the hint says.
+                if (GameController._init.ToGetTimeDistance(GameController._init.ToGetPet(AllEnum.EPet.Cat)._lastVaccinationTime, GameController._init.ToNoNetGetTime(false)) <= 30f * 24f)
                 {
                     OpenEvent._init.ToOpenHint("阿喵距离上次接种疫苗还不到30天！");
                     // Blue is the unselected colour. Every exit path restores it and clears the
@@ -147,7 +146,7 @@ public class Hospital : MonoBehaviour
         {
             if (_targetButton == GetDog())
             {
-                if (GameController._init.ToGetTimeDistance(GameController._init.ToGetPet(AllEnum.EPet.Dog)._lastVaccinationTime, GameController._init.ToNoNetGetTime(false)) <= 28f * 24f)
+                if (GameController._init.ToGetTimeDistance(GameController._init.ToGetPet(AllEnum.EPet.Dog)._lastVaccinationTime, GameController._init.ToNoNetGetTime(false)) <= 30f * 24f)
                 {
                     OpenEvent._init.ToOpenHint("阿汪距离上次接种疫苗还不到30天！");
                     _targetButton.GetComponent<Image>().color = new Color(69f / 255f, 209f / 255f, 1);

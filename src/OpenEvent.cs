@@ -591,14 +591,16 @@ public class OpenEvent : MonoBehaviour
                     {
                         oneePhoto /= 3;
                     }
+                    else
+                    {
+                        oneePhoto *= 2;
+                    }
                     if (UnityEngine.Random.Range(0, 100) <= 5*oneePhoto)
                     {
                         ToOpenEventPanel(25);
                         GameController._init._save._lastEventTime = GameController._init.ToNoNetGetTime(false);
                         return;
                     }
-                    // Runs after the roll, so it has no effect on the chance.
-                    oneePhoto *= 2;
                     break;
             }
             // The evening window stamps the event time even when no event fired.

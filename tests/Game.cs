@@ -17,12 +17,47 @@ public static class Game
     /// <summary>A fresh scene: no save unless keepSave, the holiday table empty as at launch.</summary>
     public static void Start(bool keepSave = false, System.Action build = null)
     {
+        Hour(10);
         Engine.Unload();
         AllStatic.SStatutoryHoliday.Clear();
         if (!keepSave) File.Delete(AllStatic.savePath);
         Log = new StringWriter();
         System.Console.SetOut(Log);
         Engine.LoadScene(build ?? Scene.Build);
+    }
+
+    /// <summary>Sets the local clock's hour through the time zone, since the scripts read DateTime.Now.</summary>
+    public static void Hour(int hour)
+    {
+        int off = ((hour - System.DateTime.UtcNow.Hour) % 24 + 24) % 24;
+        if (off > 14) off -= 24;
+        System.Environment.SetEnvironmentVariable("TZ", off == 0 ? "Etc/GMT" : "Etc/GMT" + (off > 0 ? "-" : "+") + System.Math.Abs(off));
+        System.TimeZoneInfo.ClearCachedData();
+    }
+
+    /// <summary>The local time that many hours ago.</summary>
+    public static TimeStruct Ago(double hours)
+    {
+        var t = System.DateTime.Now.AddHours(-hours);
+        return new TimeStruct { year = t.Year, mouth = t.Month, day = t.Day, hour = t.Hour, min = t.Minute, sec = t.Second };
+    }
+
+    public static object Field(object o, string name)
+    {
+        for (var t = o.GetType(); t != null; t = t.BaseType)
+            if (t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) is var f && f != null) return f.GetValue(o);
+        return null;
+    }
+
+    public static Pet Cat => GameController._init.ToGetPet(AllEnum.EPet.Cat);
+    public static Pet Dog => GameController._init.ToGetPet(AllEnum.EPet.Dog);
+
+    /// <summary>Adopts the dog from the computer's pet page (500 gold).</summary>
+    public static void AddDog()
+    {
+        Open("PetView");
+        Run("click " + Desk + "Pet_Panel/Pet_Mask/Dog", "click " + Desk + "Pet_Panel/Pet_Mask/PetPay/Yes",
+            "click " + Desk + "Computer_Desktop/Computer_Bottom/Close", "wait 0.1");
     }
 
     public static void Run(params string[] commands)
