@@ -31,7 +31,7 @@ public class CommodityPay : MonoBehaviour {
 		}else {
 		    GameController._init.ToAddNew (_instrument);
 		}
-		OpenEvent._init.ToOpenInformation ("购买成功 -" + -_instrument._price);
+		OpenEvent._init.ToOpenInformation ("购买成功 -" + _instrument._price);
 		// The mask callback is guarded so a missing parent component still lets the panel close.
 		try {
 			this.transform.parent.GetComponent<CommodityMask> ().BuyOK ();

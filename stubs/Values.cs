@@ -56,7 +56,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random random = new System.Random();
+        static System.Random random = new System.Random();
+        public static void InitState(int seed) => random = new System.Random(seed);
         /// <summary>Integer range: max excluded.</summary>
         public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
         /// <summary>Float range: max included.</summary>

@@ -18,6 +18,7 @@ public static class Game
     public static void Start(bool keepSave = false, System.Action build = null)
     {
         Hour(10);
+        Random.InitState(1);
         Engine.Unload();
         AllStatic.SStatutoryHoliday.Clear();
         if (!keepSave) File.Delete(AllStatic.savePath);
@@ -68,6 +69,17 @@ public static class Game
     public static GameObject Find(string path) => Commands.Find(path);
     public static bool Shown(string path) => Find(path) is GameObject go && go.activeInHierarchy;
     public static string Text(string path) => Find(path).GetComponent<Text>().text;
+    /// <summary>The newest information message.</summary>
+    public static string Info
+    {
+        get
+        {
+            var ev = Find("UICanvas/OpenEvent").transform;
+            for (int i = ev.childCount - 1; i >= 0; i--)
+                if (ev.GetChild(i).name == "Information(Clone)") return ev.GetChild(i).GetComponent<Text>().text;
+            return null;
+        }
+    }
     public static int GoldNum => global::Gold._init._GoldNum;
 
     /// <summary>A new game through the tutorial: job 1 student or 2 office, the cat adopted, the tutorial closed.</summary>
