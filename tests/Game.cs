@@ -11,6 +11,8 @@ public static class Game
     public static StringWriter Log;
     public const string Tutorial = "NewPlayerCanvas(Clone)/NewPlayerPanel/";
     public const string Desk = "Canvas/Computer_Panel/";
+    public const string Bottom = Desk + "Computer_Desktop/Computer_Bottom/";
+    public const string Photo = "UICanvas/OpenEvent/EventPanel/EventPhoto";
     public const string HintPanel = "UICanvas/OpenEvent/HintPanel";
     public const string EventText = "UICanvas/OpenEvent/EventPanel/EventTextBG/EventText";
 
@@ -58,7 +60,7 @@ public static class Game
     {
         Open("PetView");
         Run("click " + Desk + "Pet_Panel/Pet_Mask/Dog", "click " + Desk + "Pet_Panel/Pet_Mask/PetPay/Yes",
-            "click " + Desk + "Computer_Desktop/Computer_Bottom/Close", "wait 0.1");
+            "click " + Bottom + "Close", "wait 0.1");
     }
 
     public static void Run(params string[] commands)
@@ -69,6 +71,8 @@ public static class Game
     public static GameObject Find(string path) => Commands.Find(path);
     public static bool Shown(string path) => Find(path) is GameObject go && go.activeInHierarchy;
     public static string Text(string path) => Find(path).GetComponent<Text>().text;
+    public static Color Colour(string path) => Find(path).GetComponent<Image>().color;
+    public static string Sprite(string path) => Find(path).GetComponent<Image>().sprite?.name;
     /// <summary>The newest information message.</summary>
     public static string Info
     {
@@ -92,9 +96,21 @@ public static class Game
             "click " + Tutorial + "6/Next", "click " + Tutorial + "7/Next", "wait 0.1");
     }
 
+    /// <summary>Saves, moves the save's last session back that many hours and starts again with it at that hour.</summary>
+    public static void Resume(double hoursAgo, int hour)
+    {
+        GameController._init.ToWriteSave();
+        var save = (SaveList)IOHelper.GetData(AllStatic.savePath, typeof(SaveList));
+        save._lastTime = Ago(hoursAgo);
+        IOHelper.SetData(AllStatic.savePath, save);
+        Start(true);
+        Hour(hour);
+        Run("wait 2");
+    }
+
     /// <summary>Opens the computer by a tap and one of its taskbar pages by a click.</summary>
     public static void Open(string view)
     {
-        Run("tap InstrumentS/Computer", "wait 0.1", "click " + Desk + "Computer_Desktop/Computer_Bottom/" + view);
+        Run("tap InstrumentS/Computer", "wait 0.1", "click " + Bottom + view);
     }
 }

@@ -6,23 +6,7 @@ using static Game;
 
 public class JobTests
 {
-    const string Bottom = Desk + "Computer_Desktop/Computer_Bottom/";
     const string Shop = Desk + "ShopS_Panel/CommodityMask/";
-    const string Photo = "UICanvas/OpenEvent/EventPanel/EventPhoto";
-    static Color Colour(string path) => Find(path).GetComponent<Image>().color;
-    static string Sprite(string path) => Find(path).GetComponent<Image>().sprite?.name;
-
-    /// <summary>Saves, then moves the save's last session back that many hours and starts again with it.</summary>
-    static void Resume(double hoursAgo, int hour = 10)
-    {
-        GameController._init.ToWriteSave();
-        var save = (SaveList)IOHelper.GetData(AllStatic.savePath, typeof(SaveList));
-        save._lastTime = Ago(hoursAgo);
-        IOHelper.SetData(AllStatic.savePath, save);
-        Start(true);
-        Hour(hour);
-        Run("wait 2");
-    }
 
     [Fact]
     public void SaveAndResumeBringsBackPetsGoldVolumesAndTheDailyMoney()
@@ -32,7 +16,7 @@ public class JobTests
         Run("wait 3", "pause");
         Assert.Contains("存档", Log.ToString());
         AudioController._init.ToSetBGMVolume(0.3f);
-        Resume(24);
+        Resume(24, 10);
         Assert.Equal(character, Cat._petCharacter);
         Assert.Equal(0.3f, AudioController._init.ToGetBGMVolume());
         Assert.Equal("Indoor_Day", Find("BackGround").GetComponent<SpriteRenderer>().sprite.name);

@@ -5,10 +5,6 @@ using static Game;
 
 public class JobTests2
 {
-    const string Bottom = Desk + "Computer_Desktop/Computer_Bottom/";
-    const string Photo = "UICanvas/OpenEvent/EventPanel/EventPhoto";
-    static Color Colour(string path) => Find(path).GetComponent<Image>().color;
-    static string Sprite(string path) => Find(path).GetComponent<Image>().sprite?.name;
 
     [Fact]
     public void TouchingAPetPlaysItsSoundAndOpensThePopup()

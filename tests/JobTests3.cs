@@ -6,23 +6,11 @@ using static Game;
 
 public class JobTests3
 {
-    /// <summary>Saves, moves the save's last session back a day and starts again with it at that hour.</summary>
-    static void NextDay(int hour)
-    {
-        GameController._init.ToWriteSave();
-        var save = (SaveList)IOHelper.GetData(AllStatic.savePath, typeof(SaveList));
-        save._lastTime = Ago(24);
-        IOHelper.SetData(AllStatic.savePath, save);
-        Start(true);
-        Hour(hour);
-        Run("wait 2");
-    }
-
     [Fact]
     public void AStudentFindsRubbishOnANewDayAndIsPaidToPickItUp()
     {
         WithCat(1);
-        NextDay(12);
+        Resume(24, 12);
         Assert.Equal("每日零花钱：80", Info);
         Assert.Equal(380, GoldNum);
         var rubbish = Find("Rubbishs").transform;
@@ -37,7 +25,7 @@ public class JobTests3
     public void TheBackgroundFollowsDayAndNight()
     {
         WithCat();
-        NextDay(22);
+        Resume(24, 22);
         Assert.Equal("Indoor_Night", Find("BackGround").GetComponent<SpriteRenderer>().sprite.name);
         Assert.True(Shown("BackGround/Indoor_Night_Light"));
         BackGround._init.ToSetBackGround_Day();
@@ -53,7 +41,7 @@ public class JobTests3
         Assert.Equal("click_door_open", Clip());
         Run("click UICanvas/GoOut(Clone)/CatGoOut");
         Assert.Equal("click_door_close", Clip());
-        Run("tap InstrumentS/Computer", "click Canvas/Computer_Panel/Computer_Desktop/Computer_Bottom/ShopView");
+        Run("tap InstrumentS/Computer", "click " + Bottom + "ShopView");
         Assert.Equal("click_ui", Clip());
         var bgm = Find("AudioController/BGM").GetComponent<AudioSource>();
         Assert.False(bgm.isPlaying);

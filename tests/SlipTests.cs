@@ -18,7 +18,7 @@ public class SlipTests
         Cat._lastVaccinationTime = Ago(1);
         Run("click " + Clean, "click " + Clean);
         Assert.Equal(400, GoldNum);
-        Assert.Equal("7", Find("UICanvas/OpenEvent/EventPanel/EventPhoto").GetComponent<Image>().sprite.name);
+        Assert.Equal("7", Sprite(Photo));
         Cat._lastVaccinationTime = Ago(24 * 40);
         Run("click " + Clean, "click " + Clean);
         Assert.Equal("宠物洗澡太频繁也有损害！", Text(HintPanel));
@@ -37,7 +37,7 @@ public class SlipTests
         Cat._lastVaccinationTime = Ago(24 * 31);
         Run("click " + Vacc, "click " + Vacc);
         Assert.Equal(200, GoldNum);
-        Assert.Equal("5", Find("UICanvas/OpenEvent/EventPanel/EventPhoto").GetComponent<Image>().sprite.name);
+        Assert.Equal("5", Sprite(Photo));
     }
 
     [Fact]
