@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Commands
 {
-    public static void Frames(int n)
+    static void Frames(int n)
     {
         for (int i = 0; i < n && !Engine.quit; i++) Engine.Frame();
     }

@@ -167,7 +167,6 @@ public class AnimalAI : MonoBehaviour
             //奔跑10%
             else if (randomNum <= 40)
             {
-                // Lookups throw when a key is absent; Update's catch then rolls a new action.
                 actio = _actionDictionary["奔跑"];
             }
             //行走30%
