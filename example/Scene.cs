@@ -51,7 +51,7 @@ public static class Scene
         cam.AddComponent<CameraMove>();
 
         var bg = World("BackGround", null, 0, 0, 1);
-        bg.AddComponent<SpriteRenderer>();
+        bg.AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("BackGround/Indoor_Day");
         bg.AddComponent<BackGround>();
         World("Indoor_Night_Light", bg.transform, 0, 0, 0, false).AddComponent<SpriteRenderer>();
         World("Computer_Light", bg.transform, 3, 0.8f, 0, false).AddComponent<SpriteRenderer>();

@@ -256,9 +256,7 @@ public class Pet : MonoBehaviour, ITouch
         _hungerNum = _hungerMax - (int)_time * 8;
         _hungerNum += num;
         _hungerNum = Mathf.Clamp(_hungerNum, 0, 100);
-        // _hungerMax is lowered to the current value after each call, and it is only measured from
-        // _lastEatTime, so callers must also reset _lastEatTime when they reset the maximum.
-        _hungerMax = _hungerNum;
+        _hungerMax += num;
         return _hungerNum;
     }
 

@@ -13,6 +13,28 @@ public class RuleTests
     }
 
     [Fact]
+    public void HungerReadsTheSameUntilAWalkLowersIt()
+    {
+        WithCat();
+        GameController._init.ToWriteSave();
+        var save = (SaveList)IOHelper.GetData(AllStatic.savePath, typeof(SaveList));
+        var pet = save._myPetListNum[0];
+        pet._lastEatTime = Ago(4);
+        pet._hungerMax = 100;
+        save._myPetListNum[0] = pet;
+        IOHelper.SetData(AllStatic.savePath, save);
+        Start(true);
+        Run("wait 2");
+        Assert.Equal(68, Cat.ToSetHungerNum(0));
+        Run("wait 90");
+        Assert.Equal(68, Cat.ToSetHungerNum(0));
+        Assert.NotEqual("Hunger", Cat.transform.Find("Mood").GetComponent<UnityEngine.Animator>().state);
+        Cat.ToGoOut();
+        Assert.Equal(63, Cat.ToSetHungerNum(0));
+        Assert.Equal(63, Cat.ToSetHungerNum(0));
+    }
+
+    [Fact]
     public void AffinityGrowsWithTimeOwnedAndFallsWhenStarving()
     {
         WithCat();

@@ -29,6 +29,7 @@ public class StartTests
         Start();
         Run("wait 0.5");
         Assert.True(Shown("UICanvas/Loading"));
+        Assert.Equal("Indoor_Day", Find("BackGround").GetComponent<SpriteRenderer>().sprite?.name);
         Run("wait 1.5");
         Assert.Null(Find("UICanvas/Loading"));
         Assert.True(Shown(Tutorial + "1"));
