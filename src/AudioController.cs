@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Singleton that survives scene loads; only the first instance is stored in _init, but every
-/// instance is kept by DontDestroyOnLoad.
+/// Singleton that survives scene loads; only the first instance is stored in _init and kept by
+/// DontDestroyOnLoad, a later one is destroyed.
 /// </summary>
 public class AudioController : MonoBehaviour {
 
@@ -16,6 +16,9 @@ public class AudioController : MonoBehaviour {
 	private void Awake () {
 		if (_init == null) {
 			_init = this;
+		} else {
+			Destroy (gameObject);
+			return;
 		}
 		DontDestroyOnLoad (this);
 	}

@@ -3,12 +3,17 @@ using UnityEngine;
 
 public class BackGround : MonoBehaviour {
     public static BackGround _init;
+    IEnumerator _closeLight;
     void Awake()
     {
-        // Only the first instance becomes _init.
+        // Only the first instance becomes _init; a later one is destroyed, so none piles up.
         if(_init==null)
             _init = this;
-        // Also runs for any later instance, so duplicates persist across scene loads too.
+        else
+        {
+            Destroy(gameObject);
+            return;
+        }
         DontDestroyOnLoad(gameObject);
 	}
     
@@ -26,11 +31,12 @@ public class BackGround : MonoBehaviour {
     public void ToOpenComputerLight(bool isOpen)
     {
         transform.Find("Computer_Light").gameObject.SetActive(isOpen);
-        StopCoroutine(CloseLight());
+        if (_closeLight != null) StopCoroutine(_closeLight);
     }
     public void ToCloseComputerLight()
     {
-        StartCoroutine(CloseLight());
+        _closeLight = CloseLight();
+        StartCoroutine(_closeLight);
     }
     IEnumerator CloseLight()
     {

@@ -40,6 +40,11 @@ public class CameraAndRay :MonoBehaviour {
 		if (_touch) {
 			_timer += 0.02f;
 		}
+		// A touch that is gone without an Ended phase (cancelled) ends the press.
+		if (_touch && Input.touchCount == 0) {
+			_timer = 0;
+			_touch = false;
+		}
 		// Both paths re-raycast at the current finger position and act only if it still hits the
 		// object first touched.
 		if (_timer >= 0.7f) {

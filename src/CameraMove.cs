@@ -25,10 +25,12 @@ public class CameraMove : MonoBehaviour {
 	/// </summary>
 	public void ToCameraMove () {
 		if (Input.touchCount > 0) {
+			// A new touch starts at rest: its first frame may have no elapsed time to divide by.
 			if (Input.GetTouch (0).phase == TouchPhase.Began) {
 				_speed = 0;
+			} else {
+				_speed = Input.GetTouch (0).deltaPosition.x / Input.GetTouch (0).deltaTime / _mulriple;
 			}
-			_speed = Input.GetTouch (0).deltaPosition.x / Input.GetTouch (0).deltaTime / _mulriple;
 		}
 		_speed = Mathf.Clamp (_speed, _minSpeed, _maxSpeed);
 		// After release the speed decays by _a per frame, so from 0.5 the camera glides 50 frames.

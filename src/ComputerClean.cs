@@ -28,9 +28,13 @@ public class ComputerClean : MonoBehaviour {
 
 
 	/// <summary>
-	/// Disabling only greys the images; re-enabling does not restore the original colour.
+	/// Disabling greys the images; re-enabling a disabled button restores them to white.
 	/// </summary>
 	void CloseCat (bool a) {
+		if (a && !GetCat ().enabled) {
+			GetCat ().GetComponent<Image> ().color = new Color (1, 1, 1);
+			GetCat ().transform.GetChild (0).GetComponent<Image> ().color = new Color (1, 1, 1);
+		}
 		GetCat ().enabled = a;
 		if (!a) {
 			GetCat ().GetComponent<Image> ().color = new Color (0.8f, 0.8f, 0.8f);
@@ -38,6 +42,10 @@ public class ComputerClean : MonoBehaviour {
 		}
 	}
 	void CloseDog (bool a) {
+		if (a && !GetDog ().enabled) {
+			GetDog ().GetComponent<Image> ().color = new Color (1, 1, 1);
+			GetDog ().transform.GetChild (0).GetComponent<Image> ().color = new Color (1, 1, 1);
+		}
 		GetDog ().enabled = a;
 		if (!a) {
 			GetDog ().GetComponent<Image> ().color = new Color (0.8f, 0.8f, 0.8f);

@@ -35,11 +35,11 @@ public class ComputerDesktop : MonoBehaviour
         ToCloseAny();
         GetButS();
 
-        // This recolours the button left selected from the last session. GetButS has already set
-        // it grey, so this line paints it red again just before it is cleared.
+        // The button left selected from the last session is greyed like the others before the
+        // selection is cleared.
         if (_clickTarget != null)
         {
-            _clickTarget.color = new Color(1f, 0.15f, 0.1f);
+            _clickTarget.color = new Color(0.9f, 0.9f, 0.9f);
         }
         _clickTarget = null;
     }

@@ -73,8 +73,11 @@ public class ComputerPictureView : MonoBehaviour
             ToSetNextButtonActive(true);
         }
 
-        // If _photoList is empty, index 0 is out of range and this throws.
-        _picture.sprite = Resources.Load<Sprite>(AllStatic.photoPath + GameController._init.ToGetSave()._photoList[_nowPicture]);
+        // With no photos yet there is nothing to show, and both arrows are hidden above.
+        if (GameController._init.ToGetSave()._photoList.Count > 0)
+        {
+            _picture.sprite = Resources.Load<Sprite>(AllStatic.photoPath + GameController._init.ToGetSave()._photoList[_nowPicture]);
+        }
     }
 
     public void ToNextPicture()

@@ -912,8 +912,8 @@ public class GameController : MonoBehaviour
 
     /// <summary>
     /// On Android the file sits inside the package, hence "jar:file". In the Windows editor it is
-    /// read from StreamingAssets. On other platforms url stays null. Text is split on '/' and each
-    /// entry on '_' into key and value.
+    /// read from StreamingAssets, on other platforms from their streaming assets path. Text is
+    /// split on '/' and each entry on '_' into key and value.
     /// </summary>
     private IEnumerator LoadPhoto()
     {
@@ -925,6 +925,10 @@ public class GameController : MonoBehaviour
         else if (Application.platform == RuntimePlatform.WindowsEditor)
         {
             url = "file://" + Application.dataPath + "/StreamingAssets/Photo.txt";
+        }
+        else
+        {
+            url = "file://" + Application.streamingAssetsPath + "/Photo.txt";
         }
 
         WWW www = new WWW(url);

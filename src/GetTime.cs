@@ -91,6 +91,7 @@ public class GetTime : MonoBehaviour
         else
         {
             SplitTime(response.text);
+            response.Dispose();
         }
     }
     void ToNoNetGetTime()

@@ -157,7 +157,7 @@ public class GoOut : MonoBehaviour {
         Pet pCat = GameController._init.ToGetPet(AllEnum.EPet.Cat);
         Pet pDog = GameController._init.ToGetPet(AllEnum.EPet.Dog);
         // If the cat went out too recently but the dog is ready, only the dog goes out, yet the
-        // event is still number 3.
+        // event is still number 3; the same holds for the cat when only it is ready.
         if (GameController._init.ToGetTimeDistance(pCat._lastPlayTime, GameController._init.ToNoNetGetTime(false)) < 8f
             && GameController._init.ToGetTimeDistance(pDog._lastPlayTime, GameController._init.ToNoNetGetTime(false)) >= 8f) {
             pDog.ToGoOut();
@@ -171,7 +171,9 @@ public class GoOut : MonoBehaviour {
             return;
         }
         else {
-            pDog.ToGoOut();
+            if (GameController._init.ToGetTimeDistance(pDog._lastPlayTime, GameController._init.ToNoNetGetTime(false)) >= 8f) {
+                pDog.ToGoOut();
+            }
             pCat.ToGoOut();
             OpenEvent._init.ToGoOut(3);
             DesThis();

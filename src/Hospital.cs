@@ -36,11 +36,16 @@ public class Hospital : MonoBehaviour
     }
 
     /// <summary>
-    /// Passing true enables the button but does not restore its colour. Only false recolours it,
-    /// painting both the button and its first child grey (204).
+    /// Passing false paints both the button and its first child grey (204); passing true for a
+    /// disabled button restores both to white.
     /// </summary>
     private void CloseCat(bool a)
     {
+        if (a && !GetCat().enabled)
+        {
+            GetCat().GetComponent<Image>().color = new Color(1, 1, 1);
+            GetCat().transform.GetChild(0).GetComponent<Image>().color = new Color(1, 1, 1);
+        }
         GetCat().enabled = a;
 
         if (a == false)
@@ -52,6 +57,11 @@ public class Hospital : MonoBehaviour
 
     private void CloseDog(bool a)
     {
+        if (a && !GetDog().enabled)
+        {
+            GetDog().GetComponent<Image>().color = new Color(1, 1, 1);
+            GetDog().transform.GetChild(0).GetComponent<Image>().color = new Color(1, 1, 1);
+        }
         GetDog().enabled = a;
 
         if (a == false)

@@ -58,8 +58,8 @@ public class OpenComputer : Instrument
     IEnumerator LoadInstrument()
     {
         string _st = null;
-        // A path is set only for Android and the Windows editor; on any other platform _st stays
-        // null.
+        // Android reads from the package and the Windows editor from its StreamingAssets folder;
+        // any other platform from its own streaming assets path.
         if (Application.platform == RuntimePlatform.Android)
         {
             _st = "jar:file://" + Application.dataPath + "!/assets/GameDataDic.json";
@@ -67,6 +67,10 @@ public class OpenComputer : Instrument
         else if (Application.platform == RuntimePlatform.WindowsEditor)
         {
             _st = "file://" + Application.dataPath + "/StreamingAssets/GameDataDic.json";
+        }
+        else
+        {
+            _st = "file://" + Application.streamingAssetsPath + "/GameDataDic.json";
         }
 
         WWW www = new WWW(_st);

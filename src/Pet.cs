@@ -87,8 +87,8 @@ public class Pet : MonoBehaviour, ITouch
     }
 
     /// <summary>
-    /// GetComponent returns null rather than throwing when the component is absent, so the catch
-    /// branch does not run in that case.
+    /// GetComponent returns null rather than throwing when the component is absent, so a missing
+    /// AnimalAI is added after the lookup.
     /// </summary>
     public AnimalAI ToInitAI()
     {
@@ -101,6 +101,7 @@ public class Pet : MonoBehaviour, ITouch
         {
             _ai = gameObject.AddComponent<AnimalAI>();
         }
+        if (_ai == null) _ai = gameObject.AddComponent<AnimalAI>();
         return _ai;
     }
 
@@ -364,8 +365,8 @@ public class Pet : MonoBehaviour, ITouch
         this._lastCleanTime = GameController._init.ToNoNetGetTime(false);
         _healthChange = 0;
         // _lastCleanTime is set first so the health recompute measures zero elapsed time and
-        // returns full health.
-        ToAddHealthNum(100);
+        // returns full health; adding 0 keeps _healthChange at 0, so health decays from the bath.
+        ToAddHealthNum(0);
         _lastCleanTime = GameController._init.ToNoNetGetTime(false);
     }
 

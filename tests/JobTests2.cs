@@ -102,6 +102,10 @@ public class JobTests2
         GameController._init._nowIsNight = AllEnum.EJudge.True;
         Run("click " + Bottom + "PictureView", "click " + Bottom + "PictureView");
         Assert.Equal(new Color(153f / 255f, 153f / 255f, 153f / 255f), Colour(Desk + "PictureView_Panel/Picture_BG"));
+        GameController._init._save._photoList.Clear();
+        Run("click " + Bottom + "PictureView", "click " + Bottom + "PictureView");
+        Assert.DoesNotContain("Exception", Log.ToString());
+        Assert.False(Shown(bg + "Picture_Button_Right"));
     }
 
     [Fact]

@@ -30,6 +30,9 @@ public class JobTests3
         Assert.True(Shown("BackGround/Indoor_Night_Light"));
         BackGround._init.ToSetBackGround_Day();
         Assert.False(Shown("BackGround/Indoor_Night_Light"));
+        Object.Instantiate(Find("BackGround"));
+        Run("wait 0.1");
+        Assert.Single(Object.FindObjectsOfType<BackGround>());
     }
 
     [Fact]
@@ -47,6 +50,9 @@ public class JobTests3
         Assert.False(bgm.isPlaying);
         Run("wait 240");
         Assert.True(bgm.isPlaying);
+        Object.Instantiate(Find("AudioController"));
+        Run("wait 0.1");
+        Assert.Single(Object.FindObjectsOfType<AudioController>());
     }
 
     [Fact]
@@ -80,6 +86,9 @@ public class JobTests3
         Run("swipe 100", "wait 1");
         Assert.Equal(-9.5f, cam.position.x);
         Run("swipe -100", "wait 1", "swipe -100", "wait 1");
+        Assert.Equal(6f, cam.position.x);
+        Input.touches.Add(new Touch { phase = TouchPhase.Began, position = new Vector2(640, 700) });
+        Engine.Frame();
         Assert.Equal(6f, cam.position.x);
     }
 

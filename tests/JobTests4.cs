@@ -36,6 +36,10 @@ public class JobTests4
         GameController._init.ToAddNew(new InstrumentDic { _ID = 11, _residueFood = 1 });
         for (int i = 0; i < 300 && !(Field(ai, "_nowAction") is AIPlay); i++) ai.ToGetAction();
         Assert.IsType<AIPlay>(Field(ai, "_nowAction"));
+
+        var bare = new GameObject("Pet").AddComponent<Pet>();
+        Run("wait 0.1");
+        Assert.NotNull(bare._ai);
     }
 
     [Fact]

@@ -19,6 +19,8 @@ public class SlipTests
         Run("click " + Clean, "click " + Clean);
         Assert.Equal(400, GoldNum);
         Assert.Equal("7", Sprite(Photo));
+        Cat._lastCleanTime = Ago(40);
+        Assert.Equal(90, Cat.ToAddHealthNum(0));
         Cat._lastVaccinationTime = Ago(24 * 40);
         Run("click " + Clean, "click " + Clean);
         Assert.Equal("宠物洗澡太频繁也有损害！", Text(HintPanel));
@@ -57,6 +59,11 @@ public class SlipTests
         Run("tap InstrumentS/Door", "click UICanvas/GoOut(Clone)/AllGoOut");
         Assert.Equal("阿喵和阿汪很高兴", Text(HintPanel));
         Assert.Equal(System.DateTime.Now.Hour, Dog._lastPlayTime.hour);
+        var walked = Dog._lastPlayTime = Ago(1);
+        Cat._lastPlayTime = Ago(9);
+        Run("tap InstrumentS/Door", "click UICanvas/GoOut(Clone)/AllGoOut");
+        Assert.Equal(System.DateTime.Now.Hour, Cat._lastPlayTime.hour);
+        Assert.Equal(walked, Dog._lastPlayTime);
     }
 
     [Fact]
