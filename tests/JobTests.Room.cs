@@ -1,11 +1,62 @@
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-public class JobTests3
+public partial class JobTests
 {
+    [Fact]
+    public void SaveAndResumeBringsBackPetsGoldVolumesAndTheDailyMoney()
+    {
+        WithCat();
+        var character = Cat._petCharacter;
+        Run("wait 3", "pause");
+        Assert.Contains("存档", Log.ToString());
+        AudioController._init.ToSetBGMVolume(0.3f);
+        Resume(24, 10);
+        Assert.Equal(character, Cat._petCharacter);
+        Assert.Equal(0.3f, AudioController._init.ToGetBGMVolume());
+        Assert.Equal("Indoor_Day", Find("BackGround").GetComponent<SpriteRenderer>().sprite.name);
+        var pay = Info;
+        Assert.Equal(pay == "工作日每日预算：150" ? 650 : 575, GoldNum);
+        Assert.Equal("什么都没发生，又是平静的一天", Text(HintPanel));
+    }
+
+    [Fact]
+    public void EventsHintsAndMessagesClose()
+    {
+        WithCat();
+        Assert.True(Shown("UICanvas/OpenEvent/EventPanel"));
+        Run("click UICanvas/OpenEvent/EventPanel/Close", "wait 0.2");
+        Assert.True(Shown("UICanvas/OpenEvent/EventPanel"));
+        Run("wait 0.2");
+        Assert.False(Shown("UICanvas/OpenEvent/EventPanel"));
+        OpenEvent._init.ToOpenHint("提示");
+        OpenEvent._init.ToOpenInformation("消息");
+        Run("wait 1.5");
+        Assert.True(Shown(HintPanel));
+        Run("mouse 0");
+        Assert.False(Shown(HintPanel));
+        Assert.Equal("消息", Info);
+        Run("wait 0.6");
+        Assert.Null(Info);
+    }
+
+    [Fact]
+    public void TheGoldDisplayCountsToTheNewAmount()
+    {
+        WithCat();
+        Run("wait 1");
+        Gold._init.ToAddGold(100, false);
+        Run("wait 0.1");
+        Assert.Equal("555", Text("UICanvas/Gold/GoldBG/GoldText"));
+        Run("wait 0.1");
+        Assert.Equal("600", Text("UICanvas/Gold/GoldBG/GoldText"));
+        Assert.Equal("click_gold", Find("AudioController/Other").GetComponent<AudioSource>().clip.name);
+    }
+
     [Fact]
     public void AStudentFindsRubbishOnANewDayAndIsPaidToPickItUp()
     {
@@ -154,5 +205,57 @@ public class JobTests3
         Assert.DoesNotContain("今天是法定节假日", Log.ToString());
         clock.ToGetShouldRecess(10, 1);
         Assert.Contains("今天是法定节假日，应该放假休息", Log.ToString());
+    }
+
+    [Fact]
+    public void DecorationsAnimateMoveAndFireOnce()
+    {
+        PicAnimation pic = null;
+        PicMove move = null;
+        LiuXing star = null;
+        PetMood mood = null;
+        var a = new Sprite { name = "a" };
+        var b = new Sprite { name = "b" };
+        var c = new Sprite { name = "c" };
+        Start(build: () =>
+        {
+            var go = new GameObject("Pic");
+            go.AddComponent<SpriteRenderer>();
+            pic = go.AddComponent<PicAnimation>();
+            pic._sprites = new[] { a, b };
+            pic._nexSprites = new[] { c };
+            move = new GameObject("Move").AddComponent<PicMove>();
+            star = new GameObject("LiuXing").AddComponent<LiuXing>();
+            star.gameObject.AddComponent<Animator>();
+            mood = new GameObject("Mood").AddComponent<PetMood>();
+            mood.gameObject.AddComponent<Animator>();
+        });
+        var shown = new HashSet<string>();
+        Run("wait 0.2");
+        for (int i = 0; i < 20; i++) { Engine.Frame(); shown.Add(pic.GetComponent<SpriteRenderer>().sprite.name); }
+        Assert.Equal(new HashSet<string> { "a", "b" }, shown);
+        for (int i = 0; i < 40; i++) { Run("mouse 0"); shown.Add(pic.GetComponent<SpriteRenderer>().sprite.name); }
+        Assert.Contains("c", shown);
+
+        Run("wait 4.2");
+        Assert.True(move.transform.position.x < 4f);
+        Assert.Equal(180f, move.transform.rotation.eulerAngles.y);
+
+        star.ToSetNum();
+        var ani = star.GetComponent<Animator>();
+        Run("wait 1.9");
+        Assert.Null(ani.state);
+        Run("wait 5.2");
+        Assert.Equal("LiuXing", ani.state);
+        ani.state = null;
+        Run("wait 8");
+        Assert.Null(ani.state);
+
+        mood.ToSetMood(AllEnum.EPetMood.Happy);
+        mood.ToSetMood(AllEnum.EPetMood.ShengQi);
+        Assert.Equal("Happy", mood.GetComponent<Animator>().state);
+        Run("wait 3.1");
+        mood.ToSetMood(AllEnum.EPetMood.ShengQi);
+        Assert.Equal("ShengQi", mood.GetComponent<Animator>().state);
     }
 }

@@ -1,29 +1,11 @@
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-public class JobTests
+public partial class JobTests
 {
     const string Shop = Desk + "ShopS_Panel/CommodityMask/";
-
-    [Fact]
-    public void SaveAndResumeBringsBackPetsGoldVolumesAndTheDailyMoney()
-    {
-        WithCat();
-        var character = Cat._petCharacter;
-        Run("wait 3", "pause");
-        Assert.Contains("存档", Log.ToString());
-        AudioController._init.ToSetBGMVolume(0.3f);
-        Resume(24, 10);
-        Assert.Equal(character, Cat._petCharacter);
-        Assert.Equal(0.3f, AudioController._init.ToGetBGMVolume());
-        Assert.Equal("Indoor_Day", Find("BackGround").GetComponent<SpriteRenderer>().sprite.name);
-        var pay = Info;
-        Assert.Equal(pay == "工作日每日预算：150" ? 650 : 575, GoldNum);
-        Assert.Equal("什么都没发生，又是平静的一天", Text(HintPanel));
-    }
 
     [Fact]
     public void TheComputerOpensOnePanelAtATimeAndClosesWithItsLight()
@@ -107,35 +89,79 @@ public class JobTests
     }
 
     [Fact]
-    public void FeedingTheCatFromItsBoxFillsItAndItEatsThere()
+    public void TheLicenceCardIsBoughtOnTheCardPageAndOpensBig()
     {
         WithCat();
-        GameController._init.ToAddNew(new InstrumentDic { _ID = 2, _newResidueFood = 100, _setHungerNum = 1 });
-        Run("tap InstrumentS/CatFoodBox", "wait 0.1");
-        const string ui = "UICanvas/CatFood(Clone)/";
-        Assert.Equal("100%", Text(ui + "Food2/NumBG/Num"));
-        Assert.False(Find(ui + "Food1").GetComponent<Button>().enabled);
-        Assert.Equal(new Color(0.8f, 0.8f, 0.8f), Colour(ui + "Food1"));
-        Run("click " + ui + "Food2");
-        Assert.Null(Find("UICanvas/CatFood(Clone)"));
-        Assert.True(Shown("InstrumentS/CatFoodBox/Food"));
-        Assert.True(Cat._hungerNum > 80);
-        Assert.True(GameController._init.ToGetInstrument(2)._residueFood < 100);
-        for (int i = 0; i < 1000 && Cat.GetComponent<Animator>().state != "Eat"; i++) Engine.Frame();
-        Assert.InRange(Cat.transform.position.x, -2.5f, -1.5f);
-        Run("wait 61");
-        Assert.False(Shown("InstrumentS/CatFoodBox/Food"));
-
-        Run("tap InstrumentS/CatFoodBox", "click " + ui + "Food2");
-        Assert.Equal("阿喵还不饿", Text(HintPanel));
+        Open("CardView");
+        const string card = Desk + "Card_Panel/CardBG/";
+        Assert.True(Shown(card + "Dog/NoPet"));
+        Assert.True(Shown(card + "Cat/NoCard"));
+        Gold._init.ToSetGold(100);
+        Run("click " + card + "Cat/NoCard", "click " + card + "Cat/NoCard/BuyCardBG/Yes");
+        Assert.Equal("当前金钱不足！", Text(HintPanel));
+        Assert.False(Shown(card + "Cat/NoCard/BuyCardBG"));
+        Gold._init.ToSetGold(300);
+        Run("click " + card + "Cat/NoCard", "click " + card + "Cat/NoCard/BuyCardBG/Yes");
+        Assert.Equal(100, GoldNum);
+        Assert.True(Cat._isCard);
+        Assert.Equal("3", Sprite(Photo));
+        Assert.True(Shown(card + "Cat/HaveCard"));
+        Assert.Equal(Cat._getTime.year + "." + Cat._getTime.mouth + "." + Cat._getTime.day, Text(card + "Cat/HaveCard/getTime"));
+        Run("click " + card + "Cat", "wait 0.1");
+        Assert.True(Shown("UICanvas/OpenEvent/PetCard/HaveCard"));
+        Run("tap InstrumentS/Door");
+        Assert.False(Shown("UICanvas/OpenEvent/PetCard"));
     }
 
     [Fact]
-    public void TheFoodPickerRefusesAnEmptyFood()
+    public void TheHospitalSelectsAnOwnedPetFirst()
     {
         WithCat();
-        Run("tap InstrumentS/CatFoodBox", "wait 0.1");
-        Find("UICanvas/CatFood(Clone)").GetComponent<CatFoodUI>().ToClick3();
-        Assert.Equal("食物不够了，去买点吧", Text(HintPanel));
+        Open("HospitalView");
+        const string vacc = Desk + "HospitalView_Panel/VaccBG/";
+        Assert.False(Find(vacc + "DogVacc").GetComponent<Button>().enabled);
+        Run("click " + vacc + "DogVacc", "click " + vacc + "CatVacc");
+        Assert.Equal(new Color(1f, 69f / 255f, 96f / 255f), Colour(vacc + "CatVacc"));
+        Assert.Equal(500, GoldNum);
+    }
+
+    [Fact]
+    public void ThePhotoAlbumPagesThroughTheCollectedPhotos()
+    {
+        WithCat();
+        GameController._init._save._photoList.AddRange(new[] { 3, 5 });
+        string first = GameController._init._save._photoList[0].ToString();
+        Open("PictureView");
+        const string bg = Desk + "PictureView_Panel/Picture_BG/";
+        Assert.Equal(first, Sprite(bg + "Picture"));
+        Assert.False(Shown(bg + "Picture_Button_Left"));
+        Assert.Equal(new Color(204f / 255f, 204f / 255f, 204f / 255f), Colour(Desk + "PictureView_Panel/Picture_BG"));
+        Run("click " + bg + "Picture_Button_Right", "click " + bg + "Picture_Button_Right");
+        Assert.Equal("5", Sprite(bg + "Picture"));
+        Assert.False(Shown(bg + "Picture_Button_Right"));
+        Run("click " + bg + "Picture_Button_Left");
+        Assert.Equal("3", Sprite(bg + "Picture"));
+        Assert.True(Shown(bg + "Picture_Button_Right"));
+        GameController._init._nowIsNight = AllEnum.EJudge.True;
+        Run("click " + Bottom + "PictureView", "click " + Bottom + "PictureView");
+        Assert.Equal(new Color(153f / 255f, 153f / 255f, 153f / 255f), Colour(Desk + "PictureView_Panel/Picture_BG"));
+        GameController._init._save._photoList.Clear();
+        Run("click " + Bottom + "PictureView", "click " + Bottom + "PictureView");
+        Assert.DoesNotContain("Exception", Log.ToString());
+        Assert.False(Shown(bg + "Picture_Button_Right"));
+    }
+
+    [Fact]
+    public void VolumeSlidersStartAtTheSaveAndSetTheVolumes()
+    {
+        WithCat();
+        Open("Volume_Button");
+        const string panel = Bottom + "Volume_Button/Volume_Panel/";
+        Assert.Equal(0.5f, Find(panel + "BGMSlider").GetComponent<Slider>().value);
+        Run("slide " + panel + "BGMSlider 0.2", "slide " + panel + "SESlider 0.8");
+        Assert.Equal(0.2f, AudioController._init.ToGetBGMVolume());
+        Assert.Equal(0.8f, Find("AudioController/Other").GetComponent<AudioSource>().volume);
+        Assert.Equal(0.2f, GameController._init._save._bgmVolume);
+        Assert.Equal(0.8f, GameController._init._save._clipVolume);
     }
 }

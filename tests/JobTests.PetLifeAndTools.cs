@@ -1,10 +1,9 @@
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 using static Game;
 
-public class JobTests4
+public partial class JobTests
 {
     [Fact]
     public void PetsPickBehavioursByActionValueAndTimeOfDay()
@@ -60,58 +59,6 @@ public class JobTests4
         Cat._lastEatTime = Ago(10);
         Run("wait 90");
         Assert.Equal("Hunger", Cat.transform.Find("Mood").GetComponent<Animator>().state);
-    }
-
-    [Fact]
-    public void DecorationsAnimateMoveAndFireOnce()
-    {
-        PicAnimation pic = null;
-        PicMove move = null;
-        LiuXing star = null;
-        PetMood mood = null;
-        var a = new Sprite { name = "a" };
-        var b = new Sprite { name = "b" };
-        var c = new Sprite { name = "c" };
-        Start(build: () =>
-        {
-            var go = new GameObject("Pic");
-            go.AddComponent<SpriteRenderer>();
-            pic = go.AddComponent<PicAnimation>();
-            pic._sprites = new[] { a, b };
-            pic._nexSprites = new[] { c };
-            move = new GameObject("Move").AddComponent<PicMove>();
-            star = new GameObject("LiuXing").AddComponent<LiuXing>();
-            star.gameObject.AddComponent<Animator>();
-            mood = new GameObject("Mood").AddComponent<PetMood>();
-            mood.gameObject.AddComponent<Animator>();
-        });
-        var shown = new HashSet<string>();
-        Run("wait 0.2");
-        for (int i = 0; i < 20; i++) { Engine.Frame(); shown.Add(pic.GetComponent<SpriteRenderer>().sprite.name); }
-        Assert.Equal(new HashSet<string> { "a", "b" }, shown);
-        for (int i = 0; i < 40; i++) { Run("mouse 0"); shown.Add(pic.GetComponent<SpriteRenderer>().sprite.name); }
-        Assert.Contains("c", shown);
-
-        Run("wait 4.2");
-        Assert.True(move.transform.position.x < 4f);
-        Assert.Equal(180f, move.transform.rotation.eulerAngles.y);
-
-        star.ToSetNum();
-        var ani = star.GetComponent<Animator>();
-        Run("wait 1.9");
-        Assert.Null(ani.state);
-        Run("wait 5.2");
-        Assert.Equal("LiuXing", ani.state);
-        ani.state = null;
-        Run("wait 8");
-        Assert.Null(ani.state);
-
-        mood.ToSetMood(AllEnum.EPetMood.Happy);
-        mood.ToSetMood(AllEnum.EPetMood.ShengQi);
-        Assert.Equal("Happy", mood.GetComponent<Animator>().state);
-        Run("wait 3.1");
-        mood.ToSetMood(AllEnum.EPetMood.ShengQi);
-        Assert.Equal("ShengQi", mood.GetComponent<Animator>().state);
     }
 
     [Fact]
