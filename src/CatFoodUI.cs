@@ -100,7 +100,7 @@ public class CatFoodUI : MonoBehaviour {
             CatFood1.enabled = true;
             InstrumentDic _instrument = GameController._init.ToGetInstrument(1);
             // Remaining food as a whole percent of a full refill, e.g. 30 of 120 shows 25%.
-            CatFood1.transform.Find("NumBG/Num").GetComponent<Text>().text = Mathf.Round((float)_instrument._residueFood / (float)_instrument._newResidueFood * 100) + "%";
+            CatFood1.transform.Find("NumBG/Num").GetComponent<Text>().text = Mathf.Round((float)_instrument._residueFood / _instrument._newResidueFood * 100) + "%";
         }
     }
 
@@ -117,7 +117,7 @@ public class CatFoodUI : MonoBehaviour {
             CatFood2.GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
             CatFood2.enabled = true;
             InstrumentDic _instrument = GameController._init.ToGetInstrument(2);
-            CatFood2.transform.Find("NumBG/Num").GetComponent<Text>().text = Mathf.Round((float)_instrument._residueFood / (float)_instrument._newResidueFood * 100) + "%";
+            CatFood2.transform.Find("NumBG/Num").GetComponent<Text>().text = Mathf.Round((float)_instrument._residueFood / _instrument._newResidueFood * 100) + "%";
         }
     }
 
@@ -134,7 +134,7 @@ public class CatFoodUI : MonoBehaviour {
             CatFood3.GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
             CatFood3.enabled = true;
             InstrumentDic _instrument = GameController._init.ToGetInstrument(3);
-            CatFood3.transform.Find("NumBG/Num").GetComponent<Text>().text = Mathf.Round((float)_instrument._residueFood / (float)_instrument._newResidueFood * 100) + "%";
+            CatFood3.transform.Find("NumBG/Num").GetComponent<Text>().text = Mathf.Round((float)_instrument._residueFood / _instrument._newResidueFood * 100) + "%";
         }
     }
 

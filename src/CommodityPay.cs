@@ -14,7 +14,6 @@ public class CommodityPay : MonoBehaviour {
 		}
 	}
 	public void ToPay (InstrumentDic ins) {
-		_instrument =new InstrumentDic();
 		_instrument = ins;
 		NameText.text = ins._name;
 	}

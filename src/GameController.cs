@@ -360,11 +360,7 @@ public class GameController : MonoBehaviour
     private int ToGetWeek()
     {
         int c, y, m, d, answer;
-        bool isLeap = false;
-
-        {
-            isLeap = ToGetIsLeapYear(_nowTime.year);
-        }
+        bool isLeap = ToGetIsLeapYear(_nowTime.year);
 
         d = _nowTime.day;
         if (isLeap)
@@ -490,8 +486,7 @@ public class GameController : MonoBehaviour
         int dayNumA = ToGetDayNum(timeA);
         int dayNumB = ToGetDayNum(timeB);
 
-        EJudge bLaterA = EJudge.True;
-        bLaterA = ToGetBLaterA(timeA, timeB);
+        EJudge bLaterA = ToGetBLaterA(timeA, timeB);
 
         if (timeA.year == timeB.year)
         {
@@ -531,8 +526,7 @@ public class GameController : MonoBehaviour
         {
             if (bLaterA == EJudge.True)
             {
-                TimeStruct tt;
-                tt = new TimeStruct();
+                TimeStruct tt = new TimeStruct();
                 tt.year = timeB.year;
                 tt.mouth = tt.day = 1;
                 tt.hour = tt.min = tt.sec = 0;
@@ -547,8 +541,7 @@ public class GameController : MonoBehaviour
             }
             else
             {
-                TimeStruct tt;
-                tt = new TimeStruct();
+                TimeStruct tt = new TimeStruct();
                 tt.year = timeA.year;
                 tt.mouth = tt.day = 1;
                 tt.hour = tt.min = tt.sec = 0;
@@ -632,8 +625,7 @@ public class GameController : MonoBehaviour
     /// </summary>
     public TimeStruct ToGetDayByNum(int year, int dayNum)
     {
-        TimeStruct time;
-        time = new TimeStruct();
+        TimeStruct time = new TimeStruct();
 
         time.year = year;
 
@@ -841,7 +833,6 @@ public class GameController : MonoBehaviour
     public void ToFindPet()
     {
         _petList = new List<Pet>();
-        _petList.Clear();
         var t = FindObjectsOfType<Pet>();
         foreach (var a in t)
         {
@@ -966,7 +957,7 @@ public class GameController : MonoBehaviour
     {
         if (ins._residueFood < num)
         {
-            float temp = (float)ins._residueFood / (float)num;
+            float temp = (float)ins._residueFood / num;
             ins._residueFood = 0;
             int tt = ToGetInstrumentIndex(ins._ID);
             _save._instrumentList.Remove(_save._instrumentList[tt]);

@@ -133,8 +133,7 @@ public class GetTime : MonoBehaviour
     void ToText(string a)
     {
         // Appends a line instead of replacing, so the text grows with every message.
-        string intro = txt.text + "\n" + a;
-        txt.text = intro + "";
+        txt.text = txt.text + "\n" + a;
 
     }
     /// <summary>

@@ -58,8 +58,7 @@ public class Instrument : MonoBehaviour, ITouch
     /// </summary>
     public void ToDDD()
     {
-        Demo A;
-        A = new Demo();
+        Demo A = new Demo();
         A._destorySpeed = this._destorySpeed;
         A._ID = this._ID;
         A._introduceText = this._introduceText;

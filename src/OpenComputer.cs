@@ -80,9 +80,7 @@ public class OpenComputer : Instrument
 
     private void Deserialize(string pString)
     {
-        object obj = null;
-        obj = JsonConvert.DeserializeObject(pString, typeof(Dictionary<int, InstrumentDic>));
         // This replaces the empty dictionary created above once the JSON arrives.
-        GameController._init._dic = (Dictionary<int, InstrumentDic>)obj;
+        GameController._init._dic = JsonConvert.DeserializeObject<Dictionary<int, InstrumentDic>>(pString);
     }
 }

@@ -470,7 +470,7 @@ public class OpenEvent : MonoBehaviour
             else if (affinity <= 50)
             {
                 //最小25%
-                if (UnityEngine.Random.Range(0, 100) <= (10 + (0.4f) * (50 - affinity)))
+                if (UnityEngine.Random.Range(0, 100) <= (10 + 0.4f * (50 - affinity)))
                 {
                     switch (GameController._init._petList[ran]._species)
                     {
@@ -504,7 +504,7 @@ public class OpenEvent : MonoBehaviour
         }
 
         //早晨事件-适合上早班的人
-        if ((GameController._init._nowTime).hour >= 5 && (GameController._init._nowTime).hour <= 9)
+        if (GameController._init._nowTime.hour >= 5 && GameController._init._nowTime.hour <= 9)
         {
             if (affinity > 90)
             {

@@ -108,7 +108,7 @@ public class Pet : MonoBehaviour, ITouch
     public virtual void ITouchClick()
     {
         AudioController._init.ToPlayClip(_species, 0);
-        RectTransform _touch = GameObject.Instantiate(Resources.Load<RectTransform>(AllStatic._touchPetUIPath)) as RectTransform;
+        RectTransform _touch = GameObject.Instantiate(Resources.Load<RectTransform>(AllStatic._touchPetUIPath));
         _touch.transform.parent = GameObject.Find("UICanvas").transform;
         _touch.position = Camera.main.WorldToScreenPoint(this.transform.position);
         _touch.GetComponent<TouchPetUI>().Init(this);
@@ -223,7 +223,7 @@ public class Pet : MonoBehaviour, ITouch
         if (this._healthNum < 60)
         {
             // The 0 factor makes the divisor always 4, e.g. health 40 subtracts 15.
-            this._actionNum -= (int)((float)(100 - this._healthNum) / (float)(4 - 0 * (60 - this._healthNum)));
+            this._actionNum -= (int)((float)(100 - this._healthNum) / (4 - 0 * (60 - this._healthNum)));
         }
         else
         {
@@ -288,7 +288,7 @@ public class Pet : MonoBehaviour, ITouch
         }
         // The result is divided by the food's hunger value; a food value of zero gives infinity or
         // NaN before the int cast and clamp.
-        _takeFoodNum = (int)((float)_takeFoodNum / (float)food);
+        _takeFoodNum = (int)(_takeFoodNum / food);
         _takeFoodNum = Mathf.Clamp(_takeFoodNum, 0, 100);
         return _takeFoodNum;
     }
