@@ -146,23 +146,23 @@ public class GetTime : MonoBehaviour
 
         int thisday;//日
         int outNum;
-        bool CenotRunNian = false;
+        bool isLeapYear = false;
         // Gregorian rule: divisible by 4 but not 100, or divisible by 400.
         if (year % 4 == 0 && year % 100 != 0)
         {
-            CenotRunNian = true;
+            isLeapYear = true;
         }
         else if (year % 400 == 0)
         {
 
-            CenotRunNian = true;
+            isLeapYear = true;
         }
         else
         {
-            CenotRunNian = false;
+            isLeapYear = false;
         }
         thisday = day;
-        if (CenotRunNian == true)
+        if (isLeapYear == true)
         {
             specialNum = AllStatic.SLeapYearCode[mouth];
         }
