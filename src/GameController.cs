@@ -403,12 +403,12 @@ public class GameController : MonoBehaviour
     }
 
     /// <summary>
-    /// Weekdays 0 and 6 (Sunday, Saturday) count as rest days. The holiday table is refilled if month 10 is missing, and
-    /// only then, because Add throws on duplicate keys.
+    /// Sundays and Saturdays count as rest days. The holiday table is refilled if month 10 is
+    /// missing, and only then, because Add throws on duplicate keys.
     /// </summary>
     public bool ToGetShouldRecess(TimeStruct t)
     {
-        if (ToGetWeek() == 0 || ToGetWeek() == 6)
+        if (ToGetWeek() == (int)EWeek.Sunday || ToGetWeek() == (int)EWeek.Saturday)
         {
             return true;
         }
